@@ -54,7 +54,7 @@ intptr_t WindowFromPoint(POINT p)
 {
     Window w = 0;
     XTranslateCoordinates(d, root, root, p.x, p.y, &p.x, &p.y, &w);
-    return w;
+    return w ? w : root;
 }
 
 int ScreenToClient(intptr_t h, POINT *p)
